@@ -1,0 +1,8 @@
+namespace AdSettings.Admob
+{
+    public enum BannerSize
+    {
+        STANDARD,
+        RECTANGLE,
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for NGUI: TweenPosition, tweens transform.localPosition.
+using UnityEngine;
+
+public class TweenPosition : UITweener {
+
+	public Vector3 from;
+	public Vector3 to;
+
+	protected override void Sample(float factor) {
+		transform.localPosition = Vector3.Lerp(from, to, factor);
+	}
+}

@@ -1,0 +1,3 @@
+// Stand-in for NGUI: UI2DSprite, a widget showing a Unity sprite.
+public class UI2DSprite : UIBasicSprite {
+}
