@@ -181,6 +181,8 @@ namespace UnityEngine {
 			mouse_target = mouse_hover = null;
 			requested_scene = null;
 			Input.pressed = Input.was_pressed = false;
+			Input.touches = new Touch[0];
+			Input.acceleration = Vector3.zero;
 		}
 
 		//--------------------------------Engine internals--------------------------------
