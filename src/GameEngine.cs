@@ -154,6 +154,8 @@ public class GameEngine : MonoBehaviour {
 
 	public IEnumerator StageClear() {
 		ui.clear.obj.SetActive (true);
+		// The toolbar fades out with its banners (GameManager.ToolbarFadeOut).
+		StartCoroutine ("ToolbarFadeOut", 0.5f);
 		yield return new WaitForSeconds (2f);
 		yield return StartCoroutine (SceneMove ("Stage" + (stage_num + 1).ToString ("00")));
 	}

@@ -207,6 +207,12 @@ namespace UnityEngine {
 			return EngineHost.StartCoroutine(this, routine);
 		}
 
+		/// <summary>Starts the coroutine method of that name on this behaviour.</summary>
+		public Coroutine StartCoroutine(string method_name, object value = null) {
+			IEnumerator routine = EngineHost.Send(this, method_name, value) as IEnumerator;
+			return routine == null ? null : EngineHost.StartCoroutine(this, routine);
+		}
+
 		public void StopCoroutine(Coroutine routine) {
 			EngineHost.StopCoroutine(routine);
 		}
