@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
@@ -22,24 +21,11 @@ public abstract class Fixture {
 
 	/// <summary>Sets a serialised field, public or private, as the scene file would.</summary>
 	protected static void Set(object target, string field, object value) {
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) {
-				f.SetValue(target, value);
-				return;
-			}
-		}
-		throw new System.ArgumentException(field);
+		SceneBuilder.Field<object>(target, field, value);
 	}
 
 	protected static T Get<T>(object target, string field) {
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType) {
-			FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			if (f != null) {
-				return (T)f.GetValue(target);
-			}
-		}
-		throw new System.ArgumentException(field);
+		return SceneBuilder.Field<T>(target, field);
 	}
 
 	/// <summary>Counts the calls of a UnityEvent field.</summary>
