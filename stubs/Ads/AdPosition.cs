@@ -5,10 +5,5 @@ namespace GoogleMobileAds.Api
     {
         Top,
         Bottom,
-        TopLeft,
-        TopRight,
-        BottomLeft,
-        BottomRight,
-        Center,
     }
 }

@@ -11,10 +11,10 @@ public class AudioController : SingletonMonoBehaviour<AudioController> {
 	public static List<string> history = new List<string>();
 
 	/// <summary>Names started with Play and not stopped yet.</summary>
-	public HashSet<string> playing = new HashSet<string>();
+	public HashSet<string> playing { get; } = new HashSet<string>();
 	/// <summary>The current music, or null.</summary>
-	public string music;
-	public bool paused;
+	public string music { get; private set; }
+	public bool paused { get; private set; }
 
 	public static void Play(string audioID) {
 		AudioController ac = Get("Play " + audioID);

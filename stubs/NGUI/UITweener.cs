@@ -20,11 +20,6 @@ public abstract class UITweener : MonoBehaviour {
 	// Until the first Play* the tween leaves its target alone.
 	bool played;
 
-	public float tweenFactor {
-		get { return factor; }
-		set { factor = Mathf.Clamp01(value); }
-	}
-
 	public void PlayForward() {
 		Play(1f);
 	}

@@ -300,21 +300,11 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void StopCoroutine(Coroutine routine) {
-			if (routine != null) {
-				routine.done = true;
-			}
-		}
-
-		internal static void StopCoroutines(Func<Coroutine, bool> which) {
-			foreach (Coroutine c in coroutines.Where(which)) {
+		/// <summary>Coroutines stop when their object is deactivated, as in Unity.</summary>
+		internal static void StopInactiveCoroutines() {
+			foreach (Coroutine c in coroutines.Where(c => !c.owner.gameObject.activeInHierarchy)) {
 				c.done = true;
 			}
-		}
-
-		/// <summary>Coroutines stop when their object is deactivated, as in Unity.</summary>
-		internal static void StopCoroutinesBelow(GameObject go) {
-			StopCoroutines(c => !c.owner.gameObject.activeInHierarchy);
 		}
 
 		//--------------------------------Destroy--------------------------------

@@ -102,7 +102,7 @@ namespace UnityEngine {
 			if (value) {
 				EngineHost.Activated(this);
 			} else {
-				EngineHost.StopCoroutinesBelow(this);
+				EngineHost.StopInactiveCoroutines();
 			}
 		}
 
@@ -145,10 +145,6 @@ namespace UnityEngine {
 			return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		}
 
-		public T[] GetComponents<T>() {
-			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		}
-
 		public void SendMessage(string method_name, object value = null) {
 			foreach (Component c in components.ToArray()) {
 				if (c is MonoBehaviour && !c.destroyed) {
@@ -185,10 +181,6 @@ namespace UnityEngine {
 			return gameObject.GetComponent(type);
 		}
 
-		public T[] GetComponents<T>() {
-			return gameObject.GetComponents<T>();
-		}
-
 		public void SendMessage(string method_name, object value = null) {
 			gameObject.SendMessage(method_name, value);
 		}
@@ -196,10 +188,6 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		public bool enabled { get; set; } = true;
-
-		public bool isActiveAndEnabled {
-			get { return enabled && gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -212,14 +200,6 @@ namespace UnityEngine {
 			IEnumerator routine = EngineHost.Send(this, method_name, value) as IEnumerator;
 			return routine == null ? null : EngineHost.StartCoroutine(this, routine);
 		}
-
-		public void StopCoroutine(Coroutine routine) {
-			EngineHost.StopCoroutine(routine);
-		}
-
-		public void StopAllCoroutines() {
-			EngineHost.StopCoroutines(c => c.owner == this);
-		}
 	}
 
 	/// <summary>
@@ -231,7 +211,6 @@ namespace UnityEngine {
 
 		public Vector3 localPosition { get; set; }
 		public Vector3 localEulerAngles { get; set; }
-		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent {
 			get { return parent_transform; }
@@ -253,7 +232,7 @@ namespace UnityEngine {
 			if (gameObject.activeInHierarchy) {
 				EngineHost.Activated(gameObject);
 			} else {
-				EngineHost.StopCoroutinesBelow(gameObject);
+				EngineHost.StopInactiveCoroutines();
 			}
 		}
 

@@ -38,15 +38,12 @@ namespace UnityEngine {
 		public int play_count { get; private set; }
 		public int clear_count { get; private set; }
 
-		public bool isPlaying { get; private set; }
-
 		public void Clear() {
 			clear_count++;
 		}
 
 		public void Play() {
 			play_count++;
-			isPlaying = true;
 		}
 	}
 }

@@ -139,11 +139,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static System.Random random = new System.Random();
-
-		public static void InitState(int seed) {
-			random = new System.Random(seed);
-		}
+		static readonly System.Random random = new System.Random();
 
 		/// <summary>
 		/// min inclusive, max exclusive, as Unity's int overload.
@@ -205,7 +201,6 @@ namespace UnityEngine {
 	}
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

@@ -1,12 +1,13 @@
-using UnityEngine;
-
 namespace Ad.Extension
 {
     public static class AdDebug
     {
+        /// <summary>
+        /// The ad warning, as DebugEx.AdLogWarning.
+        /// </summary>
         public static void LogWarning(object message)
         {
-            Debug.LogWarning(message);
+            DebugEx.AdLogWarning(message);
         }
     }
 }

@@ -1,20 +1,13 @@
-using System.Text;
-
 namespace Ad.Extension
 {
     public static class AdExtensions
     {
         /// <summary>
-        /// Joins the values in order; a null appends nothing.
+        /// Joins the values in order, as PublicMethod.StringBuild.
         /// </summary>
         public static string StringBuild(params object[] values)
         {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < values.Length; i++)
-            {
-                sb.Append(values[i]);
-            }
-            return sb.ToString();
+            return PublicMethod.StringBuild(values);
         }
     }
 }
