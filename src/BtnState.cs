@@ -1,5 +1,5 @@
 /// <summary>
-/// State of the toolbar buttons. While a limiter is set, that toolbar takes no taps.
+/// State of the toolbar buttons. The limiters are set while the toolbars fade in.
 /// </summary>
 [System.Serializable]
 public class BtnState {

@@ -15,7 +15,8 @@ public static class LoadXmlUtility {
 
 	/// <summary>
 	/// Coroutine. The XML is a root element whose child elements are the keys, e.g.
-	/// &lt;adenable&gt;adon&lt;/adenable&gt;. A failed read clears ActData and turns the ads off.
+	/// &lt;adenable&gt;adon&lt;/adenable&gt;. A file that can't be fetched clears ActData and turns the ads off.
+	/// actadrate and actadpackage, where the file has them, are also stored in PlayerPrefs for ActPackage_Old.
 	/// </summary>
 	public static IEnumerator ILoad (bool reload) {
 		if (is_loaded && !reload) {
@@ -39,6 +40,12 @@ public static class LoadXmlUtility {
 			is_loaded = true;
 		}
 		ActData.SetData (values);
+		if (values.ContainsKey ("actadrate")) {
+			PlayerPrefs.SetInt ("actadrate", ActData.GetInt ("actadrate"));
+		}
+		if (values.ContainsKey ("actadpackage")) {
+			PlayerPrefs.SetString ("actadpackage", values ["actadpackage"]);
+		}
 
 		bool isad = ActData.GetString ("adenable") == "adon";
 		AdManager.IsAd = isad;

@@ -215,6 +215,8 @@ public class AdTests : Fixture {
 		Directory.Delete(dir, true);
 		Assert.False(AdManager.IsAd || AdInterstitial.IsAd);
 		Assert.Equal("adoff", ActData.GetString("adenable"));
+		// A key the file lacks keeps its stored value.
+		Assert.Equal(5, PlayerPrefs.GetInt("actadrate"));
 		// Loaded once: without reload the missing folder is not read.
 		AdManager.IsAd = AdInterstitial.IsAd = true;
 		Server("/adtests_missing");
@@ -336,14 +338,17 @@ public class AdTests : Fixture {
 			p.Display();
 			Assert.False(Get<GameObject>(p, "frame").activeSelf);
 		};
-		AdManager.IsAd = false;
+		string dir = TempServer("adsetting.xml", "<adsetting><adenable>adoff</adenable></adsetting>");
+		LoadXml(true);
 		hidden(Old());
-		AdManager.IsAd = true;
-		PlayerPrefs.SetString("actadpackage", "pkg");
+		File.WriteAllText(Path.Combine(dir, "adsetting.xml"), "<adsetting><adenable>adon</adenable><actadpackage>pkg</actadpackage></adsetting>");
+		LoadXml(true);
 		InstallCheckPlugin.installed_packages.Add("pkg");
 		hidden(Old());
 		InstallCheckPlugin.installed_packages.Clear();
-		PlayerPrefs.SetInt("actadrate", 1);
+		File.WriteAllText(Path.Combine(dir, "adsetting.xml"), "<adsetting><adenable>adon</adenable><actadrate>1</actadrate></adsetting>");
+		LoadXml(true);
+		Directory.Delete(dir, true);
 		hidden(Old());
 	}
 }
