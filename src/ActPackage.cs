@@ -125,7 +125,7 @@ public class ActPackage : MonoBehaviour {
 				yield return null;
 				continue;
 			} else {
-				break;
+				yield break;
 			}
 
 		}

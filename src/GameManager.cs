@@ -95,9 +95,9 @@ public class GameManager : GameEngine {
 		Singleton<AdManager>.Instance.BannerHide ("下段バナー");
 		StartCoroutine (top_fade.FadeReverse (duration));
 		StartCoroutine (bottom_fade.FadeReverse (duration));
+		yield return new WaitForSeconds (duration);
 		ui.tool.top.obj.SetActive (false);
 		ui.tool.bottom.obj.SetActive (false);
-		yield return new WaitForSeconds (duration);
 	}
 
 
@@ -496,16 +496,16 @@ public class GameManager : GameEngine {
 
 //---------Ad pause --------------------------------
 	void OnApplicationPause(bool Pause) {
-		// Nothing happens unless AdInterstitial.IsAd. On resume, the interstitial and audio
-		// unpause are both skipped when stage_num is 0.
+		// Nothing happens unless AdInterstitial.IsAd. On resume, the interstitial is skipped when
+		// stage_num is 0.
 		if (AdInterstitial.IsAd) {
 			if (!Pause) {
 				if (stage_num != 0) {
 					Singleton<AdInterstitial>.Instance.InterstitialShow ();
-					// Audio calls are skipped when no AudioController instance exists.
-					if (SingletonMonoBehaviour<AudioController>.Instance != null) {
-						AudioController.UnpauseAll (0f);
-					}
+				}
+				// Audio calls are skipped when no AudioController instance exists.
+				if (SingletonMonoBehaviour<AudioController>.Instance != null) {
+					AudioController.UnpauseAll (0f);
 				}
 			} else {
 				if (SingletonMonoBehaviour<AudioController>.Instance != null) {

@@ -61,12 +61,13 @@ public class ShakeScreen : MonoBehaviour
 		// then the tween disables itself.
 		tween.style = UITweener.Style.Once;
 		
-		// The coroutine ends only after that last pass, so a caller waiting on it never resumes
-		// mid-motion.
+		// The coroutine ends only after that last pass and the return to rest, so a caller waiting
+		// on it never resumes mid-motion.
 		while(tween.enabled)
 		{
 			yield return null;
 		}
+		transform.localPosition = init_position;
 	}
 
 	private void SetShakeTween(float set_speed){

@@ -12,8 +12,8 @@ public class UI_Menu : MonoBehaviour
         int one = GameEngine.stage_num / 10 % 10;
         int two = GameEngine.stage_num % 10;
 
-        // Only the last digit of stage_num is shown, so stage 12 displays as 2.
-        st_num.text = string.Empty + two; 
+        // The tens digit is shown only from stage 10 on, so stage 7 displays as 7 and stage 12 as 12.
+        st_num.text = one > 0 ? string.Empty + one + two : string.Empty + two; 
     }
 
     public void MenuChange(bool enable)

@@ -105,7 +105,7 @@ public class st07_input_01 : MonoBehaviour
 
         for (int i = 0; i < input_objs.Length; i++)
         {
-            if (mode == Mode.Sprite) continue;
+            if (mode == Mode.Sprite) input_objs[i].GetComponent<SpriteController>().ChangeNum(0);
 
             if(mode == Mode.Color)
             {

@@ -31,7 +31,7 @@ public class AdTests : Fixture {
 
 	static readonly string Settings = "{'admob':{'テスト端末ID':['t1','',null],'上段バナー':[" + B("top", "top-a", "STANDARD", "TOP_CENTER")
 		+ "],'下段バナー':[" + B("bottom", "bot-a", "STANDARD", "BOTTOM_CENTER") + "],'レクタングル':[" + B("rect", "rect-a", "RECTANGLE", "BOTTOM_CENTER")
-		+ "," + B("top", "rect2-a", "RECTANGLE", "TOP_CENTER") + "],'インタースティシャル':{'アカウント':{'android':'int-a'}}},'adfurikun':{'appid':{'android':'furi-a'}}}";
+		+ "," + B("top", "rect2-a", "RECTANGLE", "CENTER") + "],'インタースティシャル':{'アカウント':{'android':'int-a'}}},'adfurikun':{'appid':{'android':'furi-a'}}}";
 
 	static void Server(string dir) {
 		PlayerPrefs.SetString(ServerExamination.SettingKey, "file://" + dir + "/");
@@ -96,7 +96,7 @@ public class AdTests : Fixture {
 		BannerView[] b = m.transform.Cast<Transform>().Select(t => t.GetComponent<AdmobBanner>().Self).ToArray();
 		Assert.Equal(new[] { "top-a", "bot-a", "rect-a", "rect2-a" }, b.Select(v => v.AdUnitId));
 		Assert.Equal(new[] { AdSize.Banner, AdSize.Banner, AdSize.MediumRectangle, AdSize.MediumRectangle }, b.Select(v => v.Size));
-		Assert.Equal(new[] { AdPosition.Top, AdPosition.Bottom, AdPosition.Bottom, AdPosition.Top }, b.Select(v => v.Position));
+		Assert.Equal(new[] { AdPosition.Top, AdPosition.Bottom, AdPosition.Bottom, AdPosition.Center }, b.Select(v => v.Position));
 		Assert.All(b, v => Assert.Equal(new[] { "t1" }, v.TestDevices));
 		AdManager.IsAd = false;
 		m.BannerShow("top");

@@ -149,12 +149,27 @@ public class ComponentTests : Fixture {
 		Vector3 turn = new Vector3(0f, 0f, 90f);
 		Set(rl, "change_transform", new[] { Vector3.zero, turn, turn * 2f });
 		rl.input_max = 3;
+
+		GameObject dial2 = Box("Dial2", Vector3.zero);
+		SpriteController sc2 = Sprites(dial2, "n0", "n1");
+		st07_input_02 sl2 = Make("Lock2", Vector3.zero).AddComponent<st07_input_02>();
+		Set(sl2, "mode", st07_input_02.Mode.Sprite);
+		Set(sl2, "input_objs", new[] { dial2 });
+		sl2.input_max = 2;
+		sl2.answer_text = "0";
 		EngineHost.Frame();
 
 		sl.ToggleInput(0);
 		Assert.Equal("n1", sc.GetNowSprite());
 		sl.ToggleInput(0);
 		Assert.Equal("n0", sc.GetNowSprite());
+		sl.ToggleInput(0);
+		sl.ToggleInput(101);
+		Assert.Equal("n0", sc.GetNowSprite());
+		// A wrong push resets the sprites with the values.
+		sl2.ToggleInput(0);
+		sl2.ToggleCheckPush();
+		Assert.Equal("n0", sc2.GetNowSprite());
 
 		rl.ToggleInput(0);
 		Assert.Equal(turn, knob.transform.localEulerAngles);
@@ -324,6 +339,7 @@ public class ComponentTests : Fixture {
 		}
 		Assert.True(done[0]);
 		Assert.False(tw.enabled);
+		Assert.Equal(new Vector3(1f, 0f, 0f), cam.transform.localPosition);
 		Assert.Empty(EngineHost.exceptions);
 	}
 

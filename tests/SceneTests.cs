@@ -381,8 +381,8 @@ public class SceneTests : Fixture {
 		p.Wait(4);
 		p.Pause();
 		p.Resume();
-		Assert.Equal("PauseAll", H.Last());
-		Assert.True(Object.FindObjectOfType<AudioController>().paused);
+		Assert.Equal("UnpauseAll", H.Last());
+		Assert.False(Object.FindObjectOfType<AudioController>().paused);
 		Assert.Equal(0, Shows());
 		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		Directory.CreateDirectory(dir);

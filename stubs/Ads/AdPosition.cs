@@ -5,5 +5,6 @@ namespace GoogleMobileAds.Api
     {
         Top,
         Bottom,
+        Center,
     }
 }

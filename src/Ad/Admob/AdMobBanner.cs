@@ -34,7 +34,7 @@ namespace Ad.Admob
             }
             else if (info.GetPoint == Point.CENTER)
             {
-                point = AdPosition.Bottom;
+                point = AdPosition.Center;
             }
             else if (info.GetPoint == Point.BOTTOM_CENTER)
             {
