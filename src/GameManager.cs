@@ -111,8 +111,8 @@ public class GameManager : GameEngine {
 			if (Physics.Raycast (ray, out hit, Mathf.Infinity)) {
 				Gimmic (hit.transform);
 			}
-			Camera ui = ui_camera.GetComponent<Camera> ();
-			Vector3 touchPos = ui.ScreenToWorldPoint(Input.mousePosition);
+			Camera ui_cam = ui_camera.GetComponent<Camera> ();
+			Vector3 touchPos = ui_cam.ScreenToWorldPoint(Input.mousePosition);
 			Collider2D hit2d = Physics2D.OverlapPoint(touchPos);	//Collider2D型でクリックしたPointを出力
 			if (hit2d) {
 				Gimmic (null, hit2d.transform);

@@ -15,7 +15,7 @@ public class SpriteController:MonoBehaviour
 	public List<Sprite> sprites;
 
 	/// <summary>SpriteName保管</summary>
-	private List<string> name = new List<string>();
+	private List<string> sprite_names = new List<string>();
 
 	//処理開始
 	private void Awake()
@@ -23,7 +23,7 @@ public class SpriteController:MonoBehaviour
 		// Names are cached once here, so sprites added to the list after Awake are not found by
 		// Change or GetNowSpriteNum.
 		for(int i=0;i<sprites.Count;i++){
-			name.Add(sprites[i].name);
+			sprite_names.Add(sprites[i].name);
 		}
 	}
 
@@ -36,7 +36,7 @@ public class SpriteController:MonoBehaviour
 		for(int i=0;i<sprites.Count;i++){
 			// Matches the first sprite with this exact, case-sensitive name; a miss only logs and
 			// leaves the current sprite unchanged.
-			if(name[i]==sprite_name){
+			if(sprite_names[i]==sprite_name){
 				unity_sprite.sprite=sprites[i];
 				return;
 			}
@@ -67,7 +67,7 @@ public class SpriteController:MonoBehaviour
 	public int GetNowSpriteNum(){
 		// Returns -1 when the shown sprite is not in the list, for example one set by other code.
 		for(int i=0;i<sprites.Count;i++){
-			if(name[i]==unity_sprite.sprite.name){
+			if(sprite_names[i]==unity_sprite.sprite.name){
 				return i;
 			}
 		}

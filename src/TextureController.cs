@@ -14,14 +14,14 @@ public class TextureController:MonoBehaviour
 	public List<Texture> textures;
 
 	/// <summary>Texture保管</summary>
-	private List<string> name = new List<string>();
+	private List<string> texture_names = new List<string>();
 	
 	//処理開始
 	private void Awake()
 	{
 		// Names are cached once here, so textures added after Awake are not found by name.
 		for(int i=0;i<textures.Count;i++){
-			name.Add(textures[i].name);
+			texture_names.Add(textures[i].name);
 		}
 	}
 
@@ -34,7 +34,7 @@ public class TextureController:MonoBehaviour
 		for(int i=0;i<textures.Count;i++){
 			// The first texture with an exactly equal name wins; on no match the material keeps
 			// its texture.
-			if(name[i]==texture_name){
+			if(texture_names[i]==texture_name){
 				unity_material.mainTexture=textures[i];
 				return;
 			}
@@ -66,7 +66,7 @@ public class TextureController:MonoBehaviour
 	public int GetNowTextureNum(){
 		for(int i=0;i<textures.Count;i++){
 			// Gives -1 if the material's texture is not one of the listed textures.
-			if(name[i]==unity_material.mainTexture.name){
+			if(texture_names[i]==unity_material.mainTexture.name){
 				return i;
 			}
 		}

@@ -121,7 +121,7 @@ public class AdTests : Fixture {
 		GameObject parent = Make("parent", Vector3.zero);
 		AdfurikunMovie movie = Make("movie", Vector3.zero, parent).AddComponent<AdfurikunMovie>();
 		List<string> got = new List<string>();
-		AdfurikunMovie.MoveEvent add = (id, key, log) => got.Add(id + "|" + key + "|" + log);
+		AdfurikunMovie.MovieEvent add = (id, key, log) => got.Add(id + "|" + key + "|" + log);
 		movie.OnPrepareSuccess += add;
 		movie.OnStartPlaying += add;
 		movie.OnFinishedPlaying += add;

@@ -19,13 +19,13 @@ namespace Ad.Adfurikun
         private AdfurikunMovieRewardUtility utility;
         private string appid;
 
-        public delegate void MoveEvent(string appid, string adnetworkkey, string log);
-        public event MoveEvent OnNotPrepared;
-        public event MoveEvent OnPrepareSuccess;
-        public event MoveEvent OnStartPlaying;
-        public event MoveEvent OnFinishedPlaying;
-        public event MoveEvent OnFailedPlaying;
-        public event MoveEvent OnAdClose;
+        public delegate void MovieEvent(string appid, string adnetworkkey, string log);
+        public event MovieEvent OnNotPrepared;
+        public event MovieEvent OnPrepareSuccess;
+        public event MovieEvent OnStartPlaying;
+        public event MovieEvent OnFinishedPlaying;
+        public event MovieEvent OnFailedPlaying;
+        public event MovieEvent OnAdClose;
 
         /// <summary>
         /// Clearing the events drops this component's references to every subscriber before the
@@ -85,7 +85,7 @@ namespace Ad.Adfurikun
         /// Joins the values in order, for example ("A1", ":", "K") gives "A1:K". A null item
         /// appends nothing.
         /// </summary>
-        private string StringBuilder(params object[] values)
+        private string StringBuild(params object[] values)
         {
             StringBuilder sb = new StringBuilder();
             for (int i = 0; i < values.Length; i++)
@@ -139,7 +139,7 @@ namespace Ad.Adfurikun
 
         private void NotPrepared(string appid)
         {
-            string log = StringBuilder(appid, ":準備未完了");
+            string log = StringBuild(appid, ":準備未完了");
             if (OnNotPrepared != null)
             {
                 OnNotPrepared(appid, null, log);
@@ -148,7 +148,7 @@ namespace Ad.Adfurikun
 
         private void PrepareSuccess(string appid)
         {
-            string log = StringBuilder(appid, ":準備完了");
+            string log = StringBuild(appid, ":準備完了");
             if (OnPrepareSuccess != null)
             {
                 OnPrepareSuccess(appid, null, log);
@@ -161,7 +161,7 @@ namespace Ad.Adfurikun
         /// </summary>
         private void StartPlaying(string appid, string adnetworkkey)
         {
-            string log = StringBuilder(appid, ":再生開始(", adnetworkkey, ")");
+            string log = StringBuild(appid, ":再生開始(", adnetworkkey, ")");
             if (OnStartPlaying != null)
             {
                 OnStartPlaying(appid, adnetworkkey, log);
@@ -170,7 +170,7 @@ namespace Ad.Adfurikun
 
         private void FinishedPlaying(string appid)
         {
-            string log = StringBuilder(appid, ":再生完了");
+            string log = StringBuild(appid, ":再生完了");
             if (OnFinishedPlaying != null)
             {
                 OnFinishedPlaying(appid, null, log);
@@ -179,7 +179,7 @@ namespace Ad.Adfurikun
 
         private void FailedPlaying(string appid)
         {
-            string log = StringBuilder(appid, ":再生失敗");
+            string log = StringBuild(appid, ":再生失敗");
             if (OnFailedPlaying != null)
             {
                 OnFailedPlaying(appid, null, log);
@@ -188,7 +188,7 @@ namespace Ad.Adfurikun
 
         private void AdClose(string appid)
         {
-            string log = StringBuilder(appid, ":動画を閉じた");
+            string log = StringBuild(appid, ":動画を閉じた");
             if (OnAdClose != null)
             {
                 OnAdClose(appid, null, log);
