@@ -83,9 +83,7 @@ public class ActPackage : MonoBehaviour {
 	}
 
 	private string GetAccessURL () {
-		string fid = string.Empty;
-
-		fid = "10210";
+		string fid = "10210";
 		string url = PublicMethod.StringBuild (ServerExamination.BaseURL.TrimEnd ('/').Replace ("haikyo", string.Empty), "api/escape/actpackage.php", "?fid=", fid, "&os=", "android", "&version=", "103", "&webviewtype=uniwebview", "&unique_id=", Crypt.Decrypt (PlayerPrefs.GetString ("クッキー")));
 		Debug.Log ("ActWebViewURL------>URL：" + url.Split (new string[] { "&unique_id=" }, System.StringSplitOptions.None) [0]);
 		return url;

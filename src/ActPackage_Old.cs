@@ -176,14 +176,9 @@ public class ActPackage_Old : MonoBehaviour
 
     private string GetAccessURL()
     {
-        string fid = string.Empty;
-
-        fid = "10210";
+        string fid = "10210";
         string str = PublicMethod.StringBuild(
-            ServerExamination.BaseURL.TrimEnd(new char[]
-            {
-                '/'
-            }).Replace("haikyo", string.Empty),
+            ServerExamination.BaseURL.TrimEnd('/').Replace("haikyo", string.Empty),
             "api/escape/actpackage.php",
             "?fid=",
             fid,

@@ -27,7 +27,6 @@ public class Ending : GameManager
 	{
 		base.Gimmic (obj3d, obj2d);
 		string get3d= string.Empty;
-		string get2d= string.Empty;
 		if (obj3d != null) {
 			get3d = obj3d.name;
 			switch (get3d) {
@@ -35,9 +34,6 @@ public class Ending : GameManager
 			default:
 				break;
 			}
-		}
-		if (obj2d != null) {
-			get2d = obj2d.name;
 		}
 	}
 

@@ -132,7 +132,6 @@ public class GameManager : GameEngine {
 	/// </summary>
 	protected virtual void Gimmic(Transform obj3d = null, Transform obj2d = null) {
 		string name3d = string.Empty;
-		string name2d = string.Empty;
 		if (obj3d != null && obj2d == null) {
 			Debug.Log (obj3d);
 			Debug.Log (obj2d);
@@ -313,10 +312,6 @@ public class GameManager : GameEngine {
 				break;
 			}
 		}
-
-		if (obj2d != null) {
-			name2d = obj2d.name;
-		}
 	}
 
 	/// <summary>
@@ -368,7 +363,7 @@ public class GameManager : GameEngine {
 		if (location_name=="left") {
 			AudioController.Stop ("btn_move");
 			AudioController.Play ("btn_move");
-			screen.ScreenMove ("Screen_0" + (int)(now_screen_num - 1));  //Move
+			screen.ScreenMove ("Screen_0" + (now_screen_num - 1));  //Move
 		} else if (location_name=="right") {
 			// From screen 2, "right" reaches Screen_03 only at stage 6 or later, by a recursive
 			// call. That call runs the event and label updates, and the outer call then runs them
@@ -382,7 +377,7 @@ public class GameManager : GameEngine {
 					LocationMove ("Screen_03");
 				}
 			} else {
-				screen.ScreenMove ("Screen_0" + (int)(now_screen_num + 1));  //Move
+				screen.ScreenMove ("Screen_0" + (now_screen_num + 1));  //Move
 			}
 		} else if (location_name=="center") {
 			// "center" does nothing on screens 0, 3 and 5.

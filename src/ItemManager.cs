@@ -88,7 +88,6 @@ public class ItemManager : MonoBehaviour {
 	/// </summary>
 	public void ChangeItemState(int box_num, string state = "") {
 		Debug.Log (box_state[box_num]);
-		string stname = box_state [box_num];
 		if (state == "none") {
 			for (int i = 0; i < item_select.Count; i++) {
 				item_select [i].SetActive (false);

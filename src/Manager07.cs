@@ -60,7 +60,6 @@ public class Manager07 : GameManager
     {
         base.Gimmic(obj3d, obj2d);
         string name3d = string.Empty;
-        string name2d = string.Empty;
 
         if (obj3d != null)
         {
@@ -140,11 +139,6 @@ public class Manager07 : GameManager
             }
         }
 
-        if (obj2d != null)
-        {
-            name2d = obj2d.name;
-        }
-
     }
 
     public override void LocationEvent(int screen_num)
@@ -154,10 +148,6 @@ public class Manager07 : GameManager
     public override void TapBtnAction()
     {
         base.TapBtnAction();
-
-        string gimmick = ui.text.text_gimmic;
-
-
     }
 
 

@@ -42,7 +42,6 @@ public class Manager08 : GameManager
     {
         base.Gimmic(obj3d, obj2d);
         string name3d = string.Empty;
-        string name2d = string.Empty;
 
         if (obj3d != null)
         {
@@ -90,10 +89,6 @@ public class Manager08 : GameManager
             }
         }
 
-        if (obj2d != null)
-        {
-            name2d = obj2d.name;
-        }
     }
 
     public override void LocationEvent(int screen_num)
@@ -103,10 +98,6 @@ public class Manager08 : GameManager
     public override void TapBtnAction()
     {
         base.TapBtnAction();
-
-        string gimmick = ui.text.text_gimmic;
-
-
     }
 
 
@@ -264,7 +255,6 @@ public class Manager08 : GameManager
     /// </summary>
     IEnumerator AllClear()
     {
-        SpriteRenderer sprt = sunlight.GetComponent<SpriteRenderer>();
         TweenAlpha tween = sc07_light.GetComponent<TweenAlpha>();
 
         EventMode(true);

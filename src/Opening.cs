@@ -36,14 +36,6 @@ public class Opening : GameManager
 	protected override void Gimmic(Transform obj3d = null, Transform obj2d = null)
 	{
 		base.Gimmic (obj3d, obj2d);
-		string get3d= string.Empty;
-		string get2d= string.Empty;
-		if (obj3d != null) {
-			get3d = obj3d.name;
-		}
-		if (obj2d != null) {
-			get2d = obj2d.name;
-		}
 	}
 
 	public override void LocationEvent (int screen_num)

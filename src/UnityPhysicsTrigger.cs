@@ -61,7 +61,7 @@ public class UnityPhysicsTrigger:MonoBehaviour
 	{
 		for(int i=0;i<target.Count;i++){
 			// Only the tracked object's exit clears the slot and fires Exit.
-			if(obj.transform.name==target[i].transform.name && obj.transform.name==target[i].transform.name && object_name==obj.transform.name){
+			if(obj.transform.name==target[i].transform.name && object_name==obj.transform.name){
 				object_name = string.Empty;
 				Exit_Event.Invoke ();
 			}

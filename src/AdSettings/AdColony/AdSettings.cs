@@ -138,7 +138,7 @@ namespace AdSettings.Five
 			/// </summary>
 			public string DebugAppID() {
                 string debuglog = string.Empty;
-				if(ID.ToString().MultipleContains(" ", "\n", "\t", ",", ".")) {
+				if(ID.MultipleContains(" ", "\n", "\t", ",", ".")) {
                     debuglog = "有効ではない文字が含まれています";
                 } else {
                     debuglog = AdExtensions.StringBuild("AppID：", ID);
@@ -184,7 +184,7 @@ namespace AdSettings.Five
             public string DebugSlotID()
             {
                 string debuglog = string.Empty;
-                if (GetSlotID.ToString().MultipleContains(" ", "\n", "\t", ",", "."))
+                if (GetSlotID.MultipleContains(" ", "\n", "\t", ",", "."))
                 {
                     debuglog = "有効ではない文字が含まれています";
                 }

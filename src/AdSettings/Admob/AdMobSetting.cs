@@ -50,9 +50,7 @@ namespace AdSettings.Admob
 
         public string GetID{
             get{
-                string id = "unexpected_platform";
-                id = アカウント.GetID;
-                return id;
+                return アカウント.GetID;
             }
         }
 
