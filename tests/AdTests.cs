@@ -14,7 +14,7 @@ using EscapeSystem;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 19, 20 (ads, cross-promotion) and the ad/server rules of the stages.</summary>
+/// <summary>Ads, cross-promotion web views, and the ad/server rules of the stages.</summary>
 public class AdTests : Fixture {
 	class Runner : MonoBehaviour {
 	}
@@ -210,7 +210,7 @@ public class AdTests : Fixture {
 		LoadXml(true);
 		Assert.True(AdManager.IsAd && AdInterstitial.IsAd);
 		Assert.Equal(5, ActData.GetInt("actadrate"));
-		string dir = TempServer("adsetting.xml", "<adsetting><adenable> adoff </adenable></adsetting>");
+		string dir = TempServer(LoadXmlUtility.FileName, "<adsetting><adenable> adoff </adenable></adsetting>");
 		LoadXml(true);
 		Directory.Delete(dir, true);
 		Assert.False(AdManager.IsAd || AdInterstitial.IsAd);
@@ -338,15 +338,15 @@ public class AdTests : Fixture {
 			p.Display();
 			Assert.False(Get<GameObject>(p, "frame").activeSelf);
 		};
-		string dir = TempServer("adsetting.xml", "<adsetting><adenable>adoff</adenable></adsetting>");
+		string dir = TempServer(LoadXmlUtility.FileName, "<adsetting><adenable>adoff</adenable></adsetting>");
 		LoadXml(true);
 		hidden(Old());
-		File.WriteAllText(Path.Combine(dir, "adsetting.xml"), "<adsetting><adenable>adon</adenable><actadpackage>pkg</actadpackage></adsetting>");
+		File.WriteAllText(Path.Combine(dir, LoadXmlUtility.FileName), "<adsetting><adenable>adon</adenable><actadpackage>pkg</actadpackage></adsetting>");
 		LoadXml(true);
 		InstallCheckPlugin.installed_packages.Add("pkg");
 		hidden(Old());
 		InstallCheckPlugin.installed_packages.Clear();
-		File.WriteAllText(Path.Combine(dir, "adsetting.xml"), "<adsetting><adenable>adon</adenable><actadrate>1</actadrate></adsetting>");
+		File.WriteAllText(Path.Combine(dir, LoadXmlUtility.FileName), "<adsetting><adenable>adon</adenable><actadrate>1</actadrate></adsetting>");
 		LoadXml(true);
 		Directory.Delete(dir, true);
 		hidden(Old());

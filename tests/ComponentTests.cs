@@ -7,7 +7,7 @@ using UnityEngine.Events;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 to 18: cycling locks, tenkey, fades and effects, switchers, pointer and sensors, physics trigger.
+/// Cycling locks, tenkey, fades and effects, switchers, pointer and sensors, physics trigger.
 /// </summary>
 public class ComponentTests : Fixture {
 

@@ -8,7 +8,7 @@ using Ad.Admob;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 1 to 12: the scenes played through the example's Player, as typed commands.</summary>
+/// <summary>The scenes played through the example's Player, as typed commands.</summary>
 public class SceneTests : Fixture {
 	static List<string> H {
 		get { return AudioController.history; }
@@ -386,7 +386,7 @@ public class SceneTests : Fixture {
 		Assert.Equal(0, Shows());
 		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "adsetting.xml"), "<adsetting><adenable>adoff</adenable></adsetting>");
+		File.WriteAllText(Path.Combine(dir, LoadXmlUtility.FileName), "<adsetting><adenable>adoff</adenable></adsetting>");
 		PlayerPrefs.SetString(ServerExamination.SettingKey, new Uri(dir).AbsoluteUri + "/");
 		p = new Player("Stage07");
 		p.Wait(4);
